@@ -1,0 +1,8 @@
+namespace Calbevex.SmartCard.PICC
+{
+    public enum MifareMode
+    {
+        A = 0,
+        B = 1,
+    }
+}
