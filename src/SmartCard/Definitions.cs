@@ -207,6 +207,7 @@ namespace Calbevex.SmartCard
         {
             if (hexString == null)
                 throw new ArgumentNullException("hexString");
+            hexString = hexString.Replace(" ", "");
             if (hexString.Length % 2 != 0)
                 throw new ArgumentException();  // Should contain an even number of chars.
 

@@ -7,8 +7,6 @@ namespace Calbevex.SmartCard.Tests
 {
     public class ApduTests
     {
-        private static readonly byte[] _data = { 0xA0, 0x00, 0x00, 0x00, 0x03, 0x10, 0x10 };
-
         [Fact]
         public void BuildsEachCaseFromParts()
         {
@@ -73,6 +71,7 @@ namespace Calbevex.SmartCard.Tests
         public void ParsesHexString()
         {
             Assert.Equal(new byte[] { 0x00, 0xA4, 0x04, 0x00, 0x02, 0x3F, 0xEF }, new Apdu("00A40400023fEF").Bytes);
+            Assert.Equal(new byte[] { 0x00, 0xA4, 0x04, 0x00, 0x02, 0x3F, 0x00 }, new Apdu("00 A4 04 00 02 3F 00").Bytes);
 
             Assert.Throws<ArgumentNullException>(() => new Apdu((string)null));
             Assert.Throws<ArgumentException>(() => new Apdu("00A4040"));
