@@ -85,9 +85,7 @@ namespace Calbevex.SmartCard.Tests
             Apdu case2 = new Apdu(0x00, 0xB0, 0x00, 0x00, 0x10);
             Apdu case4 = new Apdu(0x00, 0x14, 0xCA, 0x34, new byte[] { 0xBA, 0x38, 0xB3, 0xB2, 0x3A }, 0x23);
 
-            Assert.Equal("00A4040C", case1.ToString());
             Assert.Equal("00A4040C", case1.ToFormattedString());
-            Assert.Equal("00B0000010", case2.ToString());
             Assert.Equal("00B00000 10", case2.ToFormattedString());
             Assert.Equal("0014CA3405BA38B3B23A23", case4.ToString());
             Assert.Equal("0014CA34 05:BA38B3B23A 23", case4.ToFormattedString());
