@@ -92,7 +92,7 @@ namespace Calbevex.SmartCard
             _apdu = new byte[Case2Len + data.Count];
             _case = Case3;
             SetHeader(cla, ins, p1, p2);
-            _apdu[4] = (byte)data.Count;
+            _apdu[LcIndex] = (byte)data.Count;
 
             data.CopyTo(_apdu, Case2Len);
         }
@@ -115,7 +115,7 @@ namespace Calbevex.SmartCard
             _apdu = new byte[Case2Len + lc];
             _case = Case3;
             SetHeader(cla, ins, p1, p2);
-            _apdu[4] = lc;
+            _apdu[LcIndex] = lc;
 
             Buffer.BlockCopy(data, index, _apdu, Case2Len, lc);
         }
@@ -141,7 +141,7 @@ namespace Calbevex.SmartCard
             _apdu = new byte[Case2Len + data.Count + 1];
             _case = Case4;
             SetHeader(cla, ins, p1, p2);
-            _apdu[4] = (byte)data.Count;
+            _apdu[LcIndex] = (byte)data.Count;
 
             data.CopyTo(_apdu, Case2Len);
             _apdu[_apdu.Length - 1] = le;
@@ -169,7 +169,7 @@ namespace Calbevex.SmartCard
             _apdu = new byte[Case2Len + lc + 1];
             _case = Case4;
             SetHeader(cla, ins, p1, p2);
-            _apdu[4] = lc;
+            _apdu[LcIndex] = lc;
 
             Buffer.BlockCopy(data, index, _apdu, Case2Len, lc);
             _apdu[_apdu.Length - 1] = le;
@@ -182,7 +182,7 @@ namespace Calbevex.SmartCard
         /// <exception cref="System.ArgumentNullException">
         /// <paramref name="bytes"/> is null.
         /// </exception>
-        public Apdu(System.Collections.Generic.ICollection<byte> bytes)
+        public Apdu(ICollection<byte> bytes)
         {
             if (bytes == null)
                 throw new ArgumentNullException("bytes");
@@ -211,7 +211,7 @@ namespace Calbevex.SmartCard
             if (hexString.Length % 2 != 0)
                 throw new ArgumentException();  // Should contain an even number of chars.
 
-            _apdu = Calbevex.ExtApp.App.StringToBinary(hexString);
+            _apdu = App.StringToBinary(hexString);
             if (_apdu.Length != hexString.Length / 2)
             {
                 // The hex string contained invalid chars, ones that are not
@@ -226,28 +226,28 @@ namespace Calbevex.SmartCard
         /// </summary>
         public byte CLA
         {
-            get { return _apdu[0]; }
+            get { return _apdu[ClaIndex]; }
         }
         /// <summary>
         /// APDU's INS (Instruction) Byte.
         /// </summary>
         public byte INS
         {
-            get { return _apdu[1]; }
+            get { return _apdu[InsIndex]; }
         }
         /// <summary>
         /// APDU's P1 Byte.
         /// </summary>
         public byte P1
         {
-            get { return _apdu[2]; }
+            get { return _apdu[P1Index]; }
         }
         /// <summary>
         /// APDU's P2 Byte.
         /// </summary>
         public byte P2
         {
-            get { return _apdu[3]; }
+            get { return _apdu[P2Index]; }
         }
         /// <summary>
         /// APDU's Lc (length of command data) byte. Returns zero if Apdu is Case.1 or Case.2.
@@ -344,8 +344,7 @@ namespace Calbevex.SmartCard
         {
             for (int i = 0; i < _apdu.Length; i++)
             {
-                byte b = _apdu[i];
-                yield return b;
+                yield return _apdu[i];
             }
         }
         /// <summary>
