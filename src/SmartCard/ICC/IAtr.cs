@@ -169,7 +169,7 @@ namespace Calbevex.SmartCard.ICC
         /// <param name="p">The protocol in use while in the specific mode.</param>
         /// <returns>Returns true if the card is in specific mode or false if the card is in negotiable mode.</returns>
         /// <remarks>This method evaluates protocol parameters in the ATR to determine what clock and bit rate must
-        /// • be used after a released ICC is re-activated via warm reset when the transmission protocol is in force.
+        /// be used after a released ICC is re-activated via warm reset when the transmission protocol is in force.
         /// </remarks>
         bool IsSpecificMode(out Protocol p);
         /// <summary>

@@ -24,5 +24,5 @@ namespace Calbevex.SmartCard.ICC
                                                     8, 16, 32,  0,
                                                     12, 20,  0,  0,
                                                     0, 0, 0, 0 }; // Per ISO7816-3:2006
-  }
+    }
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace Calbevex.SmartCard.Memory.Sle4418_28
 {
-        public enum ReadCode
+    public enum ReadCode
     {
         ReadDataWithProtectBit = 0x30,
         ReadDataWithoutProtectBit = 0x70,
